@@ -76,7 +76,7 @@ public class Character : MonoBehaviour
         if(col.tag == "Enemy")
         {
             Manager.GetComponent<Game_Manager>().AttackArea = true;
-            Manager.GetComponent<Game_Manager>().AttackButton.GetComponentInChildren<TweenColor>().PlayForward();
+            Manager.GetComponent<Game_Manager>().AttackButton.GetComponentInChildren<TweenColor>(true).PlayForward();
             Manager.GetComponent<Game_Manager>().RightArrow.SetActive(false);
             Manager.GetComponent<Game_Manager>().LeftArrow.SetActive(false);
 
@@ -95,7 +95,7 @@ public class Character : MonoBehaviour
         {
             Manager.GetComponent<Game_Manager>().AttackArea = false;     
             // 색 다시 원래대로 
-            Manager.GetComponent<Game_Manager>().AttackButton.GetComponentInChildren<TweenColor>().PlayReverse();
+            Manager.GetComponent<Game_Manager>().AttackButton.GetComponentInChildren<TweenColor>(true).PlayReverse();
         }
         if (col.tag == "Meat" && Manager.GetComponent<Game_Manager>().isMeatDino == (int)STAGE.MEATDINO_2)
         {

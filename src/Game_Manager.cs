@@ -700,7 +700,7 @@ public class Game_Manager : MonoBehaviour {
 			if(AutoMode==false)UIRoot.SetActive(true);
 			AttackArea=false;
 			AttackMode=false;
-			AttackButton.GetComponentInChildren<TweenColor>().PlayReverse();
+			AttackButton.GetComponentInChildren<TweenColor>(true).PlayReverse();
 			// In auto mode, step 3 makes AutoScene wait 2 s before it walks again.
 			if(AutoMode){AutoStack = 3;}
 			

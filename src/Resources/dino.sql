@@ -1,0 +1,12 @@
+CREATE TABLE Info (DinoIndex INTEGER PRIMARY KEY, Name TEXT, Age TEXT, Feature TEXT, Height REAL, Weight REAL);
+INSERT INTO Info VALUES (0, 'Tyrannosaurus', 'Age_Cretaceous', 'Feature_Tyrannosaurus', 4, 7000);
+INSERT INTO Info VALUES (1, 'Velociraptor', 'Age_Cretaceous', 'Feature_Velociraptor', 0.5, 15);
+INSERT INTO Info VALUES (2, 'Allosaurus', 'Age_Jurassic', 'Feature_Allosaurus', 3.5, 2300);
+INSERT INTO Info VALUES (3, 'Spinosaurus', 'Age_Cretaceous', 'Feature_Spinosaurus', 5, 7400);
+INSERT INTO Info VALUES (4, 'Triceratops', 'Age_Cretaceous', 'Feature_Triceratops', 3, 6000);
+INSERT INTO Info VALUES (5, 'Stegosaurus', 'Age_Jurassic', 'Feature_Stegosaurus', 4, 5000);
+INSERT INTO Info VALUES (6, 'Brachiosaurus', 'Age_Jurassic', 'Feature_Brachiosaurus', 13, 35000);
+CREATE TABLE User (IsFirst INTEGER, OpenSlot INTEGER);
+INSERT INTO User VALUES (1, 10);
+CREATE TABLE Deck (DinoIndex INTEGER REFERENCES Info (DinoIndex));
+INSERT INTO Deck VALUES (0), (4), (5), (6);
