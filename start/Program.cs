@@ -15,7 +15,11 @@ public static class Program
         Console.WriteLine("Commands: load <index|name>, frames <n>, seconds <s>, send <object> <method> [value], enter|stay|exit <object> <other>, show <object>");
         Boot();
         string line;
-        while (!Engine.Quit && (line = Console.ReadLine()) != null) Run(line);
+        while (!Engine.Quit && (line = Console.ReadLine()) != null)
+        {
+            try { Run(line); }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("bad command: " + line); }
+        }
     }
 
     /// <summary>Starts the game at scene 0 and runs its first frame.</summary>

@@ -332,6 +332,7 @@ namespace UnityEngine
         /// <summary>Destroys what DontDestroyOnLoad does not keep, builds the scene and calls OnLevelWasLoaded.</summary>
         public static void Load(int level)
         {
+            if (level < 0 || level >= Scenes.Count) { Console.WriteLine("Scene " + level + " couldn't be loaded"); return; }
             foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.kept).ToArray()) Object.Destroy(g);
             bool first = Application.loadedLevelName == null;
             Application.loadedLevel = level;
