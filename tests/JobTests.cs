@@ -355,7 +355,9 @@ public class JobTests : IDisposable
         Run("send Manager Auto", "seconds 1");
         Assert.False(Active("AttackButton") || Active("AutoButton"));
         Assert.Equal(side == 1 ? -0.3f : 0.3f, Position("Dino").x, 1);
-        Run("enter Dino Enemy" + side, "frames 2", "seconds 12");
+        Run("enter Dino Enemy" + side, "frames 2");
+        Assert.False(Active("LeftArrow") || Active("RightArrow"));
+        Run("seconds 12");
         Assert.Equal(1, Count("Enemy" + side + " plays EnemyDead"));
         Run("send Manager xFightScene", "seconds 1.5");
         float waited = Position("Dino").x;
