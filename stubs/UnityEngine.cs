@@ -289,16 +289,20 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // Loads Resources/<path>.* from beside the program; a TextAsset gets the file's text.
+        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        // Loads Resources/<path>.* from beside the program once, as the engine does, and hands the same asset on
+        // after that; a TextAsset gets the file's text.
         public static T Load<T>(string path) where T : Object, new()
         {
+            Object asset;
+            if (loaded.TryGetValue(path, out asset)) return asset as T;
             string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
             string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
-            if (file == null) return null;
-            T asset = new T { name = Path.GetFileName(path) };
-            TextAsset text = asset as TextAsset;
+            T found = file == null ? null : new T { name = Path.GetFileName(path) };
+            TextAsset text = found as TextAsset;
             if (text != null) text.text = File.ReadAllText(file);
-            return asset;
+            loaded[path] = found;
+            return found;
         }
     }
 
