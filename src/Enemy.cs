@@ -178,7 +178,7 @@ public class Enemy : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         transform.parent.GetChild(1).gameObject.transform.DOShakeRotation(0.5f,90,10,90);
-        transform.parent.GetChild(1).gameObject.transform.DOMoveY(-0.4f,-0.52f);
+        transform.parent.GetChild(1).gameObject.transform.DOMoveY(-0.4f,0.52f);
 
         yield return new WaitForSeconds(2f);
         // The collider on child 1 is enabled only after the fall finishes.

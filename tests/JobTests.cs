@@ -294,7 +294,9 @@ public class JobTests : IDisposable
     public void TreeFallsAndWaterEnemyDrowns()
     {
         int side = Stage(4, "Tree");
-        Run("stay Attack Enemy" + side, "stay Attack Enemy" + side, "seconds 3");
+        Run("stay Attack Enemy" + side, "stay Attack Enemy" + side, "seconds 1");
+        Assert.InRange(Position("Meat" + side).y, -0.39f, -0.01f);
+        Run("seconds 2");
         Assert.False(Active("Enemy" + side));
         Assert.True(Active("TreeEffect" + side) && Get<BoxCollider>("Meat" + side).enabled);
         Assert.Equal(-0.4f, Position("Meat" + side).y, 3);
