@@ -98,7 +98,7 @@ public class Game_Manager : MonoBehaviour {
 	{
 		InputDown = true;
         Dino.GetComponent<PlayMakerFSM>().SendEvent("Left Arrow Down");
-        if (isMeatDino == 1 || isMeatDino == 2)
+        if (isMeatDino == (int)STAGE.MEATDINO_1 || isMeatDino == (int)STAGE.MEATDINO_2)
         {
 
             Dino.GetComponent<Character>().Knight.GetComponent<PlayMakerFSM>().SendEvent("Left Arrow Down");
@@ -108,7 +108,7 @@ public class Game_Manager : MonoBehaviour {
 	{
 		InputDown = false;
         Dino.GetComponent<PlayMakerFSM>().SendEvent("Left Arrow Up");
-        if (isMeatDino == 1 || isMeatDino == 2)
+        if (isMeatDino == (int)STAGE.MEATDINO_1 || isMeatDino == (int)STAGE.MEATDINO_2)
         {
 
             Dino.GetComponent<Character>().Knight.GetComponent<PlayMakerFSM>().SendEvent("Left Arrow Up");
@@ -234,7 +234,7 @@ public class Game_Manager : MonoBehaviour {
 		// The second kill clears the stage. Any later call also lands here, because the test is >=
 		// and the count is never reset.
 		if(killEnemyCount>=2){
-            if (isMeatDino == 1 || isMeatDino == 2)
+            if (isMeatDino == (int)STAGE.MEATDINO_1 || isMeatDino == (int)STAGE.MEATDINO_2)
             {
                 Dino.GetComponent<Character>().Knight.GetComponent<PlayMakerFSM>().SendEvent("KnightClear");
             }
@@ -249,21 +249,21 @@ public class Game_Manager : MonoBehaviour {
 			enemyDetect = true;
             isAtiveEnemyRight = false;
 			Control_Arrow(3);
-            if (isMeatDino == 1)
+            if (isMeatDino == (int)STAGE.MEATDINO_1)
             {
                 enemy1.SetActive(true);
             }
-            else if (isMeatDino == 2)
+            else if (isMeatDino == (int)STAGE.MEATDINO_2)
             {
 
                 Tree1.SetActive(true);
             }
-            else if (isMeatDino == 3)
+            else if (isMeatDino == (int)STAGE.MEATDINO_3)
             {
 
                 flyEnemy1.SetActive(true);
             }
-            else if (isMeatDino == 4)
+            else if (isMeatDino == (int)STAGE.MEATDINO_4)
             {
 
                 waterEnemy1.SetActive(true);
@@ -275,21 +275,21 @@ public class Game_Manager : MonoBehaviour {
 			enemyDetect = false;
             isAtiveEnemyRight = true;
 			Control_Arrow(2);
-            if (isMeatDino == 1)
+            if (isMeatDino == (int)STAGE.MEATDINO_1)
             {
                 enemy2.SetActive(true);
             }
-            else if (isMeatDino == 2)
+            else if (isMeatDino == (int)STAGE.MEATDINO_2)
             {
 
                 Tree2.SetActive(true);
             }
-            else if (isMeatDino == 3)
+            else if (isMeatDino == (int)STAGE.MEATDINO_3)
             {
 
                 flyEnemy2.SetActive(true);
             }
-            else if (isMeatDino == 4)
+            else if (isMeatDino == (int)STAGE.MEATDINO_4)
             {
 
                 waterEnemy2.SetActive(true);
@@ -372,27 +372,27 @@ public class Game_Manager : MonoBehaviour {
 
 			if(randomNumber == 1){
 				enemyDetect = true;
-		        if(isMeatDino==1)
+		        if(isMeatDino==(int)STAGE.MEATDINO_1)
 		        {
 		            
 		            enemy1.SetActive(true);
 		            enemy1.transform.GetChild(1).GetComponent<PlayMakerFSM>().enabled = true;
 		            return false;
 		        }
-		        else if(isMeatDino==2)
+		        else if(isMeatDino==(int)STAGE.MEATDINO_2)
 		        {
 		            
 					Tree1.SetActive(true);
 
 					return false;
 		        }
-		        else if(isMeatDino==3)
+		        else if(isMeatDino==(int)STAGE.MEATDINO_3)
 		        {
 		            
 		            flyEnemy1.SetActive(true);
 		         	return false;  
 		        }
-		        else if(isMeatDino==4)
+		        else if(isMeatDino==(int)STAGE.MEATDINO_4)
 		        {
 		           
 		            waterEnemy1.SetActive(true);
@@ -402,7 +402,7 @@ public class Game_Manager : MonoBehaviour {
 		    }
 		    else if(randomNumber==2){
 				enemyDetect = false;
-		        if(isMeatDino==1)
+		        if(isMeatDino==(int)STAGE.MEATDINO_1)
 		        {
 		            enemy2.SetActive(true);
 		            enemy2.transform.GetChild(1).GetComponent<PlayMakerFSM>().enabled =true;
@@ -412,19 +412,19 @@ public class Game_Manager : MonoBehaviour {
 		            enemy2.transform.GetChild(1).GetComponent<PlayMakerFSM>().enabled =true;
 		            return true;
 		        }
-		        else if(isMeatDino==2)
+		        else if(isMeatDino==(int)STAGE.MEATDINO_2)
 		        {
 		            
 		        	Tree2.SetActive(true);
 		        	return true;
 		        }
-		        else if(isMeatDino==3)
+		        else if(isMeatDino==(int)STAGE.MEATDINO_3)
 		        {
 		           
 		           flyEnemy2.SetActive(true);
 		           return true;
 		        }
-		        else if(isMeatDino==4)
+		        else if(isMeatDino==(int)STAGE.MEATDINO_4)
 		        {
 		            
 		            waterEnemy2.SetActive(true);
@@ -588,7 +588,7 @@ public class Game_Manager : MonoBehaviour {
 				AutoStack = 4;
 			}
 			Dino.GetComponent<PlayMakerFSM>().SendEvent("Left Arrow Down");
-			if (isMeatDino == 1 || isMeatDino == 2)
+			if (isMeatDino == (int)STAGE.MEATDINO_1 || isMeatDino == (int)STAGE.MEATDINO_2)
 			{
 				
 				Dino.GetComponent<Character>().Knight.GetComponent<PlayMakerFSM>().SendEvent("Left Arrow Down");
@@ -633,7 +633,7 @@ public class Game_Manager : MonoBehaviour {
 			AttackMode=false;
 			
 			GameObject Enemy_Object;
-			if(isMeatDino==1)
+			if(isMeatDino==(int)STAGE.MEATDINO_1)
 			{
 				// The enemy is picked by side: at x <= 0 the left enemy (enemy1) is used,
 				// otherwise enemy2.
@@ -657,7 +657,7 @@ public class Game_Manager : MonoBehaviour {
 				StartCoroutine(Enemy_Object.transform.GetChild (1).GetComponent<Enemy> ().Dead());
 
 			}
-			else if (isMeatDino == 2)
+			else if (isMeatDino == (int)STAGE.MEATDINO_2)
 			{
 				
 				
@@ -668,7 +668,7 @@ public class Game_Manager : MonoBehaviour {
 				
 				
 			}
-			else if (isMeatDino == 3)
+			else if (isMeatDino == (int)STAGE.MEATDINO_3)
 			{
 				
 				if(Dino.transform.position.x<=0) Enemy_Object = flyEnemy1; else Enemy_Object = flyEnemy2;
@@ -687,7 +687,7 @@ public class Game_Manager : MonoBehaviour {
 				Enemy_Object.transform.GetChild (1).GetComponent<Enemy>().enemyDeadRoar();
 				StartCoroutine(Enemy_Object.transform.GetChild (1).GetComponent<Enemy>().FlyEnemyDead());
 			}
-			else if (isMeatDino == 4)
+			else if (isMeatDino == (int)STAGE.MEATDINO_4)
 			{
 				
 				
