@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 /// <summary>
-/// Drives one stage: Stage_Number 0 is the intro, 1 is play and 2 is the facts screen; Update acts
-/// on it every frame.
+/// Drives one stage: Stage_Number is a STAGESTATE value, INTRO, PLAY, then CLEAR for the facts
+/// screen; Update acts on it every frame.
 /// </summary>
 public class Game_Manager : MonoBehaviour {
 	public GameObject MainCamera;
@@ -75,7 +75,7 @@ public class Game_Manager : MonoBehaviour {
     public AudioClip ClearSound;
 	
 	private SimpleSQL.SimpleSQLManager sql;
-	private int Stage_Number=0;
+	private int Stage_Number=(int)STAGESTATE.INTRO;
 	public int EnemyStack = 0;
 	public DB_Dino _DB_Dino;
 	//씬 체인지 방지
@@ -129,7 +129,7 @@ public class Game_Manager : MonoBehaviour {
 		speed = 0.3f;
 		sql = GetComponent<SimpleSQL.SimpleSQLManager> ();
 		EnemyStack = 0;
-		Stage_Number = 0;
+		Stage_Number = (int)STAGESTATE.INTRO;
 		UIRoot = Instantiate(UIRootPrefab) as GameObject;
 		
 		UIRoot.transform.parent = transform.parent;
@@ -324,7 +324,7 @@ public class Game_Manager : MonoBehaviour {
 	public void NextStage()
 	{
 		// Clamped to the range 0..2, so calling it at stage 2 has no effect.
-		if (Stage_Number < 2)
+		if (Stage_Number < (int)STAGESTATE.CLEAR)
 		{
 			Stage_Number++;
 			
@@ -334,7 +334,7 @@ public class Game_Manager : MonoBehaviour {
 	}
 	public void BeforeStage()
 	{
-		if(Stage_Number>0){
+		if(Stage_Number>(int)STAGESTATE.INTRO){
 			Stage_Number--;
 		}
 			Debug.Log("스테이지 번호는 :=" + Stage_Number);
@@ -512,12 +512,12 @@ public class Game_Manager : MonoBehaviour {
 	{
 		
 			// Stage 0 runs IntroFinish here as well, which moves the stage on to 1.
-			if (Stage_Number == 0)
+			if (Stage_Number == (int)STAGESTATE.INTRO)
             {
 				UIRoot.SetActive (false);
 				IntroFinish();
 			}
-            else if (Stage_Number == 1)
+            else if (Stage_Number == (int)STAGESTATE.PLAY)
             {
 		        InfoButton.GetComponent<TweenPosition>().PlayReverse();
 		        BodyInfo.GetComponent<TweenPosition>().PlayReverse();
@@ -534,7 +534,7 @@ public class Game_Manager : MonoBehaviour {
                     	}
                    
 			}
-            else if (Stage_Number == 2)
+            else if (Stage_Number == (int)STAGESTATE.CLEAR)
             {
                 // This runs every frame at stage 2; it keeps placing the dinosaur at clearPosition
                 // facing right, with a positive x scale.
