@@ -50,10 +50,10 @@ public class DeckManager : MonoBehaviour
         DinoCard.transform.SetParent(CardGrid.transform);
         // DinoIndex must be a valid index into DinoSprites.
         DinoCard.GetComponent<UI2DSprite>().sprite2D = DinoSprites[DinoIndex];
-        // If no Info row matches DinoIndex, the list is empty and test[0] throws.
-        List<DB_Dino> test = GetComponent<SimpleSQLManager>().Query<DB_Dino>("SELECT D.Name FROM Info D WHERE DinoIndex = ?",DinoIndex);
+        // If no Info row matches DinoIndex, the list is empty and Info_list[0] throws.
+        List<DB_Dino> Info_list = GetComponent<SimpleSQLManager>().Query<DB_Dino>("SELECT D.Name FROM Info D WHERE DinoIndex = ?",DinoIndex);
 
-        DinoCard.name = test[0].Name;
+        DinoCard.name = Info_list[0].Name;
         // SetParent keeps world scale, so the local scale is reset to 1 under the grid.
         DinoCard.transform.localScale = new Vector3(1f, 1f, 1f);
     }

@@ -175,8 +175,7 @@ public class Game_Manager : MonoBehaviour {
 	}
 	public void LoadDB_Dino_test()
 	{
-		List<DB_Dino> Info_list = new List<DB_Dino> ();
-		Info_list = sql.Query<DB_Dino> ("SELECT P.DinoIndex, P.Name, P.Age, P.Feature, P.Height, P.Weight FROM Info P WHERE Name = ?", Singleton.instance.dinoSceneName);
+		List<DB_Dino> Info_list = sql.Query<DB_Dino> ("SELECT P.DinoIndex, P.Name, P.Age, P.Feature, P.Height, P.Weight FROM Info P WHERE Name = ?", Singleton.instance.dinoSceneName);
         Debug.Log("Singleton.instance.dinoSceneName"+Singleton.instance.dinoSceneName);
 		_DB_Dino = new DB_Dino ();
 		// Throws if no Info row matches dinoSceneName; when several rows match, only the first is
@@ -221,8 +220,7 @@ public class Game_Manager : MonoBehaviour {
 	
 
 
-		List<DB_Dino> _list = new List<DB_Dino>();
-		_list = sql.Query<DB_Dino>("SELECT P.DinoIndex, P.Name, P.Age, P.Feature, P.Height, P.Weight FROM Info P WHERE Name = ?", Singleton.instance.dinoSceneName);
+		List<DB_Dino> _list = sql.Query<DB_Dino>("SELECT P.DinoIndex, P.Name, P.Age, P.Feature, P.Height, P.Weight FROM Info P WHERE Name = ?", Singleton.instance.dinoSceneName);
 	}
     /// <summary>
     /// isRight tells which side's enemy was just beaten; the enemy on the opposite side is
